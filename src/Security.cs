@@ -34,9 +34,9 @@ namespace Password_Manager
             if ((String.IsNullOrEmpty(PlainText)))//is empty or null
                 return string.Empty;
 
-            //this is our salt, we can change salt value as we want, so as we will 
+            //this is our initialization vector, we can change its value as we want, so as we will 
             // use this on decrypt method too
-            string SaltValue = "OFRna73m*aze01xY";
+            string InitVector = "OFRna73m*aze01xY";
 
             //create a password-derived byte array
             PasswordDeriveBytes password = new PasswordDeriveBytes(pass, Encoding.ASCII.GetBytes(usrName), "SHA1", 2);
@@ -50,8 +50,8 @@ namespace Password_Manager
             Crypto.Mode = CipherMode.CBC;
 
             //  Finally create our CryptoStream object, we also need to send 
-            //  the Key and SaltValue to the CreateEncryptor function.
-            ICryptoTransform transform = Crypto.CreateEncryptor(KeyBytes, Encoding.ASCII.GetBytes(SaltValue));
+            //  the Key and InitVector to the CreateEncryptor function.
+            ICryptoTransform transform = Crypto.CreateEncryptor(KeyBytes, Encoding.ASCII.GetBytes(InitVector));
 
 
             //convert Plain Text to byte array
@@ -102,8 +102,8 @@ namespace Password_Manager
             if ((String.IsNullOrEmpty(CipherText)))//is empty or null
                 return string.Empty;
 
-            //our salt value that was used at the time of Encryption
-            string SaltValue = "OFRna73m*aze01xY";
+            //our initialization vector that was used at the time of Encryption
+            string InitVector = "OFRna73m*aze01xY";
 
             //we have to convert CipherText for Base64String back into Bytes
             byte[] EncryptedData = Convert.FromBase64String(CipherText);
@@ -119,8 +119,8 @@ namespace Password_Manager
             Crypto.Mode = CipherMode.CBC;
 
             //  Finally create our CryptoStream object, we also need to send 
-            //  the Key and SaltValue to the CreateDecryptor function.
-            ICryptoTransform transform = Crypto.CreateDecryptor(KeyBytes, Encoding.ASCII.GetBytes(SaltValue));
+            //  the Key and InitVector to the CreateDecryptor function.
+            ICryptoTransform transform = Crypto.CreateDecryptor(KeyBytes, Encoding.ASCII.GetBytes(InitVector));
 
             //before of decryption, we need create a byte data in same length
             //and initialize the byte by zero.
